@@ -123,9 +123,9 @@ public class MiniGameBoxControllerScript : MonoBehaviour
                     // Gravity is cut to 0 while paused; on unpause it is set back to 3, not to
                     // whatever it was before.
                     rigBigBox.gravityScale = 0;
-                    // The box's own changed flag is never set anywhere in this class, so
-                    // PauseSongs and ResumeSongs here depend on it as it stands.
-                    if (changed)
+                    // The handler's flag: the songs are paused only once the first key has
+                    // started them.
+                    if (miniGame.changed)
                     {
                         miniGame.PauseSongs();
                     }
@@ -163,7 +163,7 @@ public class MiniGameBoxControllerScript : MonoBehaviour
         rigBigBox.WakeUp();
         rigBigBox.gravityScale = 3;
         isPausedMini = false;
-        if (changed)
+        if (miniGame.changed)
         {
             miniGame.ResumeSongs();
         }

@@ -1,0 +1,7 @@
+/// <summary>
+/// One save slot's progress.
+/// </summary>
+public class SaveData
+{
+    public int levelsUnlocked;
+}

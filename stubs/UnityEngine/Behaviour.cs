@@ -1,0 +1,8 @@
+// Stand-in for the Unity engine's Behaviour.
+namespace UnityEngine
+{
+    public class Behaviour : Component
+    {
+        public bool enabled = true;
+    }
+}
