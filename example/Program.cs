@@ -33,8 +33,17 @@ public class Program
         Console.WriteLine("Level select with 54 levels: " + main.menu.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName("transToLevelSelect"));
         main.menu.NewGameCamSwitch();
         Console.WriteLine("New game: sub camera " + main.subCam.enabled + ", intro song from " + main.introSong.time + " s, first background shown " + main.background[0].activeSelf);
-        main.menu.ToLevelOne();
-        Console.WriteLine("Scene now: " + SceneManager.GetActiveScene().name);
+        main.menu.ChangeOptionSelectedButton();
+        Engine.Run("Update", 1, main.menu);
+        main.evsys.SetSelectedGameObject(null);
+        Engine.Run("Update", 1, main.menu);
+        Console.WriteLine("Focus after a click on empty space: " + main.evsys.currentSelectedGameObject.name);
+        main.menu.ToMainMenuDemo();
+        MenuScene demo = new MenuScene(SceneManager.GetActiveScene().name);
+        demo.Load();
+        demo.menu.ToLevelOneDemo();
+        Console.WriteLine("Demo menu: VCRVolume " + PlayerPrefs.GetInt("VCRVolume") + ", MusicVolume " + PlayerPrefs.GetInt("MusicVolume")
+            + ", DifficultyFile1 " + PlayerPrefs.GetInt("DifficultyFile1") + "; then " + SceneManager.GetActiveScene().name + " with File " + PlayerPrefs.GetInt("File"));
 
         LevelScene level = new LevelScene();
         level.Load();
@@ -42,9 +51,9 @@ public class Program
         for (int i = 0; i < 13; i++)
         {
             level.hints.ChangeMessage();
-            shown += level.hintText.text + ", ";
+            shown += " " + level.hintText.text;
         }
-        Console.WriteLine("Hints: " + shown);
+        Console.WriteLine("Hints:" + shown);
         level.EnterBox();
         level.Frames(12);
         Console.WriteLine("Player entering the box: " + level.player.transform.position);
