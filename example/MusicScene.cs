@@ -5,13 +5,18 @@ using UnityEngine;
 /// </summary>
 public class MusicScene
 {
-    public AudioSource boxMusic = Engine.Make<AudioSource>("BoxMusic");
+    public AudioSource boxMusic;
     public MusicManager manager = Engine.Make<MusicManager>("MusicManager");
 
-    public MusicScene()
+    // Not every scene has box music.
+    public MusicScene(bool withBoxMusic = true)
     {
-        boxMusic.gameObject.tag = "BoxMusicLoop";
-        boxMusic.volume = 0;
+        if (withBoxMusic)
+        {
+            boxMusic = Engine.Make<AudioSource>("BoxMusic");
+            boxMusic.gameObject.tag = "BoxMusicLoop";
+            boxMusic.volume = 0;
+        }
         manager.transitionSpeed = .5f;
         Engine.Load(manager);
     }

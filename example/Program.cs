@@ -106,6 +106,8 @@ public class Program
             music.manager.PitchShiftDown();
         }
         Console.WriteLine("Box music on: volume " + music.boxMusic.volume + "; pitch down: track " + worldTwo.pitch + ", box music " + music.boxMusic.pitch);
+        frames = music.Transition(1000);
+        Console.WriteLine("A scene with no music: over after " + frames + " frames, worldTwo plays on " + (music.manager.transform.GetChild(0) == worldTwo.transform));
     }
 
     static string Volumes(AudioSource[] cues)

@@ -81,9 +81,14 @@ public class MusicManager : MonoBehaviour
                 }
                 else
                 {
+                    if (collectedMusic.Length == 0)
+                    {
+                        //runs if the new scene has no music: the current track plays on
+                        isTransitioning = false;
+                    }
                     // Matches by the object's ToString, so only an object named exactly "FadeOut"
                     // starts a fade-out.
-                    if (collectedMusic[0] + "" == "FadeOut" + " (UnityEngine.GameObject)")
+                    else if (collectedMusic[0] + "" == "FadeOut" + " (UnityEngine.GameObject)")
                     {
                         //runs if music is being faded out
                         MusicFadeOut(cur.GetComponent<AudioSource>());
@@ -147,8 +152,11 @@ public class MusicManager : MonoBehaviour
                 if (repeatCounter == 4)
                 {
                     repeatCounter = 0;
-                    // Assumes boxMuse exists whenever a loop is playing.
-                    boxMuse.time = oldLoop.time;
+                    // A scene may have no box music.
+                    if (boxMuse != null)
+                    {
+                        boxMuse.time = oldLoop.time;
+                    }
                 }
             }
             else if(oldLoop.time > .1)
@@ -385,8 +393,8 @@ public class MusicManager : MonoBehaviour
 
     public void PitchShiftDown()
     {
-        // Pitch stays in 0.3..1 and is copied to the incoming track and to boxMuse so all of them
-        // stay at the same speed.
+        // Pitch stays in 0.3..1 and is copied to the incoming track and to boxMuse, where there is
+        // one, so all of them stay at the same speed.
         oldLoop.pitch -= (Time.deltaTime * .8f);
 
         if(oldLoop.pitch <= .3f)
@@ -399,7 +407,10 @@ public class MusicManager : MonoBehaviour
             newLoop.pitch = oldLoop.pitch;
         }
 
-        boxMuse.pitch = oldLoop.pitch;
+        if (boxMuse != null)
+        {
+            boxMuse.pitch = oldLoop.pitch;
+        }
     }
 
     public void PitchShiftUp()
@@ -416,6 +427,9 @@ public class MusicManager : MonoBehaviour
             newLoop.pitch = oldLoop.pitch;
         }
 
-        boxMuse.pitch = oldLoop.pitch;
+        if (boxMuse != null)
+        {
+            boxMuse.pitch = oldLoop.pitch;
+        }
     }
 }

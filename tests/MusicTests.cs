@@ -10,10 +10,10 @@ public class MusicTests
     }
 
     // A music scene whose first track, worldOne, has faded in to full volume.
-    static MusicScene Playing()
+    static MusicScene Playing(bool withBoxMusic = true)
     {
         PlayerPrefs.SetInt("MusicVolume", 10);
-        MusicScene music = new MusicScene();
+        MusicScene music = new MusicScene(withBoxMusic);
         music.AddLoop("worldOne", 120);
         music.Transition(500);
         return music;
@@ -48,11 +48,13 @@ public class MusicTests
     }
 
     [Fact]
-    public void TheSameTrackPlaysOnAndAShorterClipStartsHalfTheOldClipEarlier()
+    public void NoTrackOrTheSameTrackPlaysOnAndAShorterClipStartsHalfTheOldClipEarlier()
     {
         MusicScene music = Playing();
         AudioSource one = music.manager.oldLoop;
         one.time = 70;
+        Assert.Equal(1, music.Transition(500));
+        Assert.Same(one, music.manager.transform.GetChild(0).GetComponent<AudioSource>());
         AudioSource again = music.AddLoop("worldOne", 120);
         Assert.Equal(1, music.Transition(500));
         Assert.True(again == null);
@@ -144,6 +146,24 @@ public class MusicTests
             Engine.Run("Update", 1, music.manager);
         }
         Assert.Equal(.05f, music.boxMusic.time);
+    }
+
+    [Fact]
+    public void WithoutBoxMusicTheFourthWrapAndPitchShiftsGoOn()
+    {
+        MusicScene music = Playing(false);
+        AudioSource loop = music.manager.oldLoop;
+        for (int wrap = 2; wrap <= 4; wrap++)
+        {
+            loop.time = 60;
+            Engine.Run("Update", 1, music.manager);
+            loop.time = .05f;
+            Engine.Run("Update", 1, music.manager);
+        }
+        music.manager.PitchShiftDown();
+        Assert.True(loop.pitch < 1);
+        music.manager.PitchShiftUp();
+        Assert.Equal(1, loop.pitch);
     }
 
     [Fact]
