@@ -166,68 +166,65 @@ public class MusicManager : MonoBehaviour
         }
     }
 
-    public void MusicTransition(AudioSource x, AudioSource y)
+    public void MusicTransition(AudioSource oldSong, AudioSource newSong)
     {
-        //x is old song
-        //y is new song
-
         //this runs if first world in the game is loaded but should be avoided if not the first world in the game is loaded
         if (justStarted)
         { 
             // Only the very first transition starts the new track silent; later ones keep its
             // current volume.
-            y.volume = 0;
+            newSong.volume = 0;
             justStarted = false;
         }
 
-        if (y.isPlaying == false)
+        if (newSong.isPlaying == false)
         {
-            lastTime = x.time;
+            lastTime = oldSong.time;
 
             // When the new clip is shorter than the current position, the start moves back by half
             // the old clip's length to land inside it.
-            if(y.clip.length < lastTime)
+            if(newSong.clip.length < lastTime)
             {
-                lastTime -= (x.clip.length/2);
+                lastTime -= (oldSong.clip.length/2);
             }
 
-            y.time = lastTime;
-            y.Play();
+            newSong.time = lastTime;
+            newSong.Play();
         }
 
-        if(x.isPlaying == false)
+        if(oldSong.isPlaying == false)
         {
             //runs if a new song has been loaded in already
             //ensures songs are synced from transitioning
-            x.time = lastTime;
-            x.Play();
+            oldSong.time = lastTime;
+            oldSong.Play();
         }
 
         if (isDone)
         { 
             // The rate scales with target volume, so the fade takes about 1/transitionSpeed
             // seconds whatever the volume. Example: transitionSpeed 0.5 gives 2 s.
-            x.volume -= Time.deltaTime * (volume * transitionSpeed);
-            y.volume += Time.deltaTime * (volume * transitionSpeed);   
+            oldSong.volume -= Time.deltaTime * (volume * transitionSpeed);
+            newSong.volume += Time.deltaTime * (volume * transitionSpeed);   
         }
         else
         {
-            x.volume -= Time.deltaTime * (volume * .05f);
-            y.volume += Time.deltaTime * (volume * .05f);
+            oldSong.volume -= Time.deltaTime * (volume * .05f);
+            newSong.volume += Time.deltaTime * (volume * .05f);
         }
 
 
 
         // Finishes only when the old track reaches exactly 0, which Unity's clamp provides.
-        if (x.volume == 0 && y.volume >= volume)
+        if (oldSong.volume == 0 && newSong.volume >= volume)
         {
-            y.volume = volume;
-            // oldLoop follows the newLoop field, which is the same object as y in every caller
-            // shown.
+            newSong.volume = volume;
+            // oldLoop follows the newLoop field, which is the same object as newSong in every
+            // caller shown.
             oldLoop = newLoop;
-            Destroy(x.gameObject);
-            y.gameObject.tag = "MusicLoopChild";
-            y.gameObject.transform.SetParent(transform);
+            Destroy(oldSong.gameObject);
+            newSong.gameObject.tag = "MusicLoopChild";
+            newSong.gameObject.transform.SetParent(transform);
 
             isTransitioning = false;
             // A slow transition (isDone false) is followed by a fade-out request.
@@ -275,7 +272,7 @@ public class MusicManager : MonoBehaviour
 
     }
 
-    public void MusicFadeOut(AudioSource x)
+    public void MusicFadeOut(AudioSource oldSong)
     {
 
         if (!isPaused)
@@ -284,25 +281,25 @@ public class MusicManager : MonoBehaviour
             {
                 if (SceneManager.GetActiveScene() == SceneManager.GetSceneByName("difficultySelect"))
                 {
-                    x.volume -= Time.deltaTime * (volume * .2f);
+                    oldSong.volume -= Time.deltaTime * (volume * .2f);
                 }
                 else
                 {
                     // Fades out at half the cross-fade rate, except in difficultySelect, where a
                     // fixed 0.2 rate is used.
-                    x.volume -= Time.deltaTime * (volume * (transitionSpeed / 2f));
+                    oldSong.volume -= Time.deltaTime * (volume * (transitionSpeed / 2f));
                 }
                 
             }
             else
             {
-                x.volume -= Time.deltaTime * (volume * .035f);
+                oldSong.volume -= Time.deltaTime * (volume * .035f);
             }
         }
 
-        if (x.volume == 0)
+        if (oldSong.volume == 0)
         {
-            Destroy(x.gameObject);
+            Destroy(oldSong.gameObject);
             isTransitioning = false;
             if (!isDone)
             {
@@ -313,56 +310,53 @@ public class MusicManager : MonoBehaviour
 
     }
 
-    public void MusicTransitionPause(AudioSource x, AudioSource y)
+    public void MusicTransitionPause(AudioSource oldSong, AudioSource newSong)
     {
-        //x is old song
-        //y is new song
-
         //this runs if first world in the game is loaded but should be avoided if not the first world in the game is loaded
         if (justStarted)
         { 
-            y.volume = 0;
+            newSong.volume = 0;
             justStarted = false;
         }
 
-        if (y.isPlaying == false && !isPaused)
+        if (newSong.isPlaying == false && !isPaused)
         {
-            lastTime = x.time;
+            lastTime = oldSong.time;
 
-            if (y.clip.length < lastTime)
+            if (newSong.clip.length < lastTime)
             {
                 // Unlike MusicTransition, this halves the position to fit a shorter clip.
                 lastTime /= 2;
             }
 
-            y.time = lastTime;
-            y.Play();
+            newSong.time = lastTime;
+            newSong.Play();
         }
 
-        if (x.isPlaying == false && !isPaused)
+        if (oldSong.isPlaying == false && !isPaused)
         {
             //runs if a new song has been loaded in already
             //ensures songs are synced from transitioning
-            x.time = lastTime;
-            x.Play();
+            oldSong.time = lastTime;
+            oldSong.Play();
         }
 
         if (!isPaused)
         {
-            x.volume -= Time.deltaTime * (volume * .2f); 
+            oldSong.volume -= Time.deltaTime * (volume * .2f); 
         }
 
         // The new track rises only after the old one reaches silence, so the two never overlap.
-        if (x.volume == 0) {
+        if (oldSong.volume == 0) {
 
-            y.volume += Time.deltaTime * (volume * .2f);
-            if (y.volume >= volume)
+            newSong.volume += Time.deltaTime * (volume * .2f);
+            if (newSong.volume >= volume)
             {
-                y.volume = volume;
+                newSong.volume = volume;
                 oldLoop = newLoop;
-                Destroy(x.gameObject);
-                y.gameObject.tag = "MusicLoopChild";
-                y.gameObject.transform.SetParent(transform);
+                Destroy(oldSong.gameObject);
+                newSong.gameObject.tag = "MusicLoopChild";
+                newSong.gameObject.transform.SetParent(transform);
 
                 isTransitioning = false;
             }
