@@ -21,7 +21,7 @@ public class MiniGameHandler : MonoBehaviour
     int oldCollected;
     int i;
     int total;
-    bool cue1TurnOn;
+    bool nextCueTurnOn;
     bool animSwitch = true;
     bool finalSwitch;
 
@@ -63,7 +63,7 @@ public class MiniGameHandler : MonoBehaviour
             // the animator to the next switchNum.
             if(total == 5 || total == 13 || total == 21 || total == 29)
             {
-                cue1TurnOn = true;
+                nextCueTurnOn = true;
                 animSwitch = true;
             }
 
@@ -74,7 +74,7 @@ public class MiniGameHandler : MonoBehaviour
             }
         }
 
-        if(cue1TurnOn)
+        if(nextCueTurnOn)
         {
             RaiseVolume(musicCues[cueNum]);
         }
@@ -111,7 +111,7 @@ public class MiniGameHandler : MonoBehaviour
         {
             changeAnim.SetInteger("switchNum", 5);
             animSwitch = false;
-            cue1TurnOn = false;
+            nextCueTurnOn = false;
         }
 
         // The volume rises by volumeSpeed per second. AudioSource clamps volume to 1, so the exact
@@ -121,7 +121,7 @@ public class MiniGameHandler : MonoBehaviour
         if (cue.volume == 1)
         {
             cueNum++;
-            cue1TurnOn = false;
+            nextCueTurnOn = false;
         }
     }
 
