@@ -29,7 +29,7 @@ public class MiniGameBoxControllerScript : MonoBehaviour
     float timeToAdd;
     bool isNowControlling;
 
-    Vector2 refVelocity = new Vector2(0f, 0f);
+    Vector2 refVelocity = Vector2.zero;
     [SerializeField]
     GameObject[] monitorWalls;
     [SerializeField]
@@ -45,7 +45,7 @@ public class MiniGameBoxControllerScript : MonoBehaviour
         timeToCenter = 0;
         timeToAdd = .05f;
         playedAnim = false;
-        enterPosition = new Vector3(0, 0, 0);
+        enterPosition = Vector3.zero;
         isNowControlling = false;
     }
 
@@ -142,7 +142,7 @@ public class MiniGameBoxControllerScript : MonoBehaviour
             playa = player;
             // The player becomes kinematic, loses its collider, and is parented to the box, so the
             // box physics carries it without the two colliding.
-            player.GetComponent<Rigidbody2D>().velocity = new Vector2(0, 0);
+            player.GetComponent<Rigidbody2D>().velocity = Vector2.zero;
             player.GetComponent<Rigidbody2D>().bodyType = RigidbodyType2D.Kinematic;
             player.GetComponent<Rigidbody2D>().gravityScale = 0;
             player.transform.SetParent(transform);

@@ -14,6 +14,11 @@ namespace UnityEngine
             this.z = z;
         }
 
+        public static Vector3 zero
+        {
+            get { return new Vector3(0, 0, 0); }
+        }
+
         public static Vector3 Lerp(Vector3 a, Vector3 b, float t)
         {
             t = System.Math.Clamp(t, 0f, 1f);
